@@ -204,6 +204,7 @@ namespace WelreLix.Components
                     }
                     ClockWin32.ReleaseDC(IntPtr.Zero, screenDC);
                     ClockWin32.DeleteDC(memDc);
+                    bitmap.Dispose();
                 }
             }
         }
@@ -213,6 +214,7 @@ namespace WelreLix.Components
         /// </summary>
         public void SetStyle(int Style)
         {
+            Image[] oldImages = { img1, img2, img3, img4, img5, img6 };
             switch (Style)
             {
                 case 1: //默认（银色）
@@ -248,6 +250,10 @@ namespace WelreLix.Components
                     img6 = new Bitmap(WelreLix.Components.Properties.Resources.flower_highlights);
                     break;
             }
+            if (img1 != oldImages[0])
+                foreach (Image oldImage in oldImages)
+                    if (oldImage != null)
+                        oldImage.Dispose();
 
         }
         public void Draw()
@@ -259,7 +265,10 @@ namespace WelreLix.Components
             h = DateTime.Now.Hour;
             m = DateTime.Now.Minute;
             s = DateTime.Now.Second;
+            Image oldImage = this.BackgroundImage;
             this.BackgroundImage = new Bitmap(this.Width, this.Height);
+            if (oldImage != null)
+                oldImage.Dispose();
             Graphics newg = Graphics.FromImage(this.BackgroundImage);
             newg.DrawImage(img1, 0, 0, img1.Width, img1.Height);
             newg.TranslateTransform(this.Width / 2f, this.Height / 2f);
@@ -286,6 +295,7 @@ namespace WelreLix.Components
             // The origin is back at the top-left here, and the highlight is drawn at the face
             // image's size.
             newg.DrawImage(img6, 0, 0, img1.Width, img1.Height);
+            newg.Dispose();
             SetBits();
         }
         #region 时钟样式

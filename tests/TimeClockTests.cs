@@ -48,6 +48,9 @@ namespace WelreLix.Components.Tests
             }
             Assert.NotNull(clock.BackgroundImage);
             Assert.Equal(clock.Size, clock.BackgroundImage.Size);
+            Image previous = clock.BackgroundImage;
+            clock.Draw();
+            Assert.Throws<ArgumentException>(() => previous.Width);
         }
 
         [Fact]
