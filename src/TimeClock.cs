@@ -275,21 +275,21 @@ namespace WelreLix.Components
             // The hour hand turns 30° per hour plus the minute's share of that 30°. For example,
             // 3:30 gives 90 + 15 = 105°. Hours run 0–23, so 15:30 gives 465°, which draws the same
             // as 105°.
-            newg.RotateTransform(30 * h + 30 * (float)(m / 60f));
+            newg.RotateTransform(30 * h + 30 * (m / 60f));
             // Hand images are drawn centred on the origin, which was moved to the control's
             // centre, so each hand pivots at its own middle.
             newg.DrawImage(img2, -img2.Width / 2, -img2.Height / 2, img2.Width, img2.Height);
             // Each rotation is undone before the next one, so every hand turns from 12 o'clock
             // around the centre and not from the previous hand's angle.
-            newg.RotateTransform(-30 * h - 30 * (float)(m / 60f));
+            newg.RotateTransform(-30 * h - 30 * (m / 60f));
             // The minute and second hands both move 6° per unit. For example, 45 minutes gives
             // 270°.
-            newg.RotateTransform(360 * ((float)m / 60f));
+            newg.RotateTransform(360 * (m / 60f));
             newg.DrawImage(img3, -img3.Width / 2, -img3.Height / 2, img3.Width, img3.Height);
-            newg.RotateTransform(-360 * ((float)m / 60f));
+            newg.RotateTransform(-360 * (m / 60f));
             newg.RotateTransform(s * 360f / 60f);
             newg.DrawImage(img4, -img4.Width / 2, -img4.Height / 2, img4.Width, img4.Height);
-            newg.RotateTransform(-(float)s * 360f / 60f);
+            newg.RotateTransform(-s * 360f / 60f);
             newg.DrawImage(img5, -img5.Width / 2, -img5.Height / 2, img5.Width, img5.Height);
             newg.TranslateTransform(-(float)this.Width / 2, -(float)this.Height / 2);
             // The origin is back at the top-left here, and the highlight is drawn at the face
